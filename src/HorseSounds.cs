@@ -117,6 +117,6 @@ public class HorseSounds : MonoBehaviour {
 
     public void RunSound()
     {
-        Run.SetActive(false);
+        Run.SetActive(true);
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WeaponBehavior : MonoBehaviour {
+
+	public static bool AnimalAttack;
+}
