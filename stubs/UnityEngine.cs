@@ -256,7 +256,6 @@ namespace UnityEngine {
 			}
 			live.ForEach (b => b.Send ("Update"));
 			foreach (var call in invokes.Where (c => c.method != null && c.due <= time + 1e-9).ToList ()) {
-				if (call.owner.gameObject.destroyed) continue;
 				if (call.repeat > 0f) call.due += call.repeat; else invokes.Remove (call);
 				call.owner.Send (call.method);
 			}
