@@ -89,7 +89,7 @@ namespace UnityEngine {
 		public T AddComponent<T> () where T : Component, new() => (T)Attach (new T ());
 
 		public static GameObject Find (string name) =>
-			Engine.scene.FirstOrDefault (go => go.name == name && go.activeSelf && !go.destroyed);
+			Engine.scene.FirstOrDefault (go => go.name == name && go.activeSelf);
 
 		internal Component Attach (Component c) {
 			c.gameObject = this;
@@ -249,7 +249,7 @@ namespace UnityEngine {
 
 		static void Frame () {
 			time = ++frame * (double)(decimal)FrameTime;
-			var live = scene.Where (go => go.activeSelf && !go.destroyed).SelectMany (go => go.GetComponents<MonoBehaviour> ()).Where (b => b.enabled).ToList ();
+			var live = scene.Where (go => go.activeSelf).SelectMany (go => go.GetComponents<MonoBehaviour> ()).Where (b => b.enabled).ToList ();
 			foreach (var b in live.Where (b => !b.started)) {
 				b.started = true;
 				b.Send ("Start");
