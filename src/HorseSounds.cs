@@ -62,14 +62,15 @@ public class HorseSounds : MonoBehaviour {
 				{
 					Invoke ("WalkSound", 1f);
 				}
-				// isSnifTrue turns true only when the delayed call runs, so until then every frame
-				// queues another Invoke.
+				// The flags turn true as the delayed call is queued, so no later frame queues another.
 				if (!isSnifTrue)
 				{
+					isSnifTrue = true;
 					Invoke ("SnifSoundtrue", 5f);
 				}
 				if (!isHissTrue)
 				{
+					isHissTrue = true;
 					Invoke ("HissSoundtrue", 8f);
 				}
 			}

@@ -83,7 +83,11 @@ namespace UnityEngine {
 			Engine.scene.Add (this);
 		}
 
-		public void SetActive (bool value) => activeSelf = value;
+		// Switching an object on starts its sound, as a source that plays on awake does.
+		public void SetActive (bool value) {
+			if (value && !activeSelf) GetComponent<AudioSource> ()?.Play ();
+			activeSelf = value;
+		}
 		public T GetComponent<T> () => GetComponents<T> ().FirstOrDefault ();
 		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
 		public T AddComponent<T> () where T : Component, new() => (T)Attach (new T ());

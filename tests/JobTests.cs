@@ -202,10 +202,12 @@ public class JobTests {
 	public void HorseSoundsSwitchOnWhenTheOverlayClears () {
 		PlayerPrefs.SetString ("SoundStatus", "ON");
 		var horse = Horse ();
-		foreach (var (until, on) in new[] { (0.9f, ""), (1.1f, "Walk"), (5.1f, "Walk Snif"), (8.1f, "Walk Snif Hiss") }) {
+		var hiss = horse.Hiss.AddComponent<AudioSource> ();
+		foreach (var (until, on) in new[] { (0.9f, ""), (1.1f, "Walk"), (5.1f, "Walk Snif"), (8.1f, "Walk Snif Hiss"), (14.5f, "Walk") }) {
 			Engine.Run (until - Time.time);
 			Assert.Equal (on, string.Join (" ", new[] { horse.Walk, horse.Snif, horse.Hiss, horse.Run }.Where (s => s.activeSelf).Select (s => s.name)));
 		}
+		Assert.Single (hiss.played);
 		horse.RunSound ();
 		Assert.True (horse.Run.activeSelf && horse.Parent.activeSelf);
 	}
