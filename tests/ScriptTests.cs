@@ -4,10 +4,10 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of JOBS.md, then the branches they rest on. Start runs in the first frame (0.02 s),
+// One test a script, then the branches they rest on. Start runs in the first frame (0.02 s),
 // so a call the scripts delay by d seconds lands at d + 0.02.
-public class JobTests {
-	public JobTests () { Engine.Reset (); }
+public class ScriptTests {
+	public ScriptTests () { Engine.Reset (); }
 
 	static T Add<T> (string name) where T : Component, new() => new GameObject (name).AddComponent<T> ();
 
